@@ -2,16 +2,10 @@ using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
 using Volo.Abp.Domain;
-using Volo.Abp.Modularity;
 using Xunit;
 using Zalvotia.Ics.ComponentTrack.Settings;
 
 namespace Zalvotia.Ics.ComponentTrack;
-
-[DependsOn(typeof(ComponentTrackDomainModule))]
-public class ComponentTrackTestModule : AbpModule
-{
-}
 
 public class ComponentTrackDomainModuleTests
 {

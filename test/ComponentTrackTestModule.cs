@@ -1,0 +1,27 @@
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Volo.Abp;
+using Volo.Abp.Modularity;
+using Zalvotia.Ics.ComponentTrack.EntityFrameworkCore;
+
+namespace Zalvotia.Ics.ComponentTrack;
+
+/// <summary>
+/// The host's part: the module and its DbContext on SQLite in memory, one open connection an application.
+/// </summary>
+[DependsOn(typeof(ComponentTrackDomainModule))]
+public class ComponentTrackTestModule : AbpModule
+{
+    public override void ConfigureServices(ServiceConfigurationContext context)
+    {
+        var connection = new SqliteConnection("Data Source=:memory:");
+        connection.Open();
+        context.Services.AddDbContext<ComponentTrackDbContext>(options => options.UseSqlite(connection));
+    }
+
+    public override void OnApplicationInitialization(ApplicationInitializationContext context)
+    {
+        context.ServiceProvider.GetRequiredService<ComponentTrackDbContext>().Database.EnsureCreated();
+    }
+}
