@@ -48,8 +48,7 @@ namespace Volo.Abp.Domain.Entities
 namespace Volo.Abp.Domain.Entities.Auditing
 {
     /// <summary>
-    /// Soft-deletable entity: AbpDbContext hides rows whose IsDeleted is set and sets it instead of
-    /// deleting them. The other audit fields are left out, as nothing uses them.
+    /// Soft-deletable only: nothing uses the other audit fields.
     /// </summary>
     public abstract class FullAuditedEntity<TKey> : Entity<TKey>, ISoftDelete
     {

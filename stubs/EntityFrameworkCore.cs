@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -20,6 +19,7 @@ namespace Volo.Abp.EntityFrameworkCore
     {
         protected AbpDbContext(DbContextOptions<TDbContext> options) : base(options)
         {
+            SavingChanges += (sender, args) => SoftDeleteDeletedEntities();
         }
 
         /// <summary>
@@ -52,18 +52,6 @@ namespace Volo.Abp.EntityFrameworkCore
                 modelBuilder.Entity<TEntity>()
                     .HasQueryFilter(nameof(IMultiTenant), e => EF.Property<Guid?>(e, nameof(IMultiTenant.TenantId)) == CurrentTenantId);
             }
-        }
-
-        public override int SaveChanges(bool acceptAllChangesOnSuccess)
-        {
-            SoftDeleteDeletedEntities();
-            return base.SaveChanges(acceptAllChangesOnSuccess);
-        }
-
-        public override Task<int> SaveChangesAsync(bool acceptAllChangesOnSuccess, CancellationToken cancellationToken = default)
-        {
-            SoftDeleteDeletedEntities();
-            return base.SaveChangesAsync(acceptAllChangesOnSuccess, cancellationToken);
         }
 
         private void SoftDeleteDeletedEntities()

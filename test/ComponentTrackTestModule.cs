@@ -7,9 +7,6 @@ using Zalvotia.Ics.ComponentTrack.EntityFrameworkCore;
 
 namespace Zalvotia.Ics.ComponentTrack;
 
-/// <summary>
-/// The host's part: the module and its DbContext on SQLite in memory, one open connection an application.
-/// </summary>
 [DependsOn(typeof(ComponentTrackDomainModule))]
 public class ComponentTrackTestModule : AbpModule
 {

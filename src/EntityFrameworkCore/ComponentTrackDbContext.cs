@@ -8,10 +8,6 @@ using Zalvotia.Ics.ComponentTrack.Rfids;
 
 namespace Zalvotia.Ics.ComponentTrack.EntityFrameworkCore;
 
-/// <summary>
-/// The host registers this context with its provider and the connection string named
-/// ComponentTrackDbProperties.ConnectionStringName.
-/// </summary>
 public class ComponentTrackDbContext : AbpDbContext<ComponentTrackDbContext>
 {
     public DbSet<ComponentTrackAreaGroup> AreaGroups { get; set; }

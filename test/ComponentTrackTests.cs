@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
+using Volo.Abp.Domain;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.MultiTenancy;
 using Xunit;
@@ -14,17 +15,18 @@ using Zalvotia.Ics.ComponentTrack.Enums;
 using Zalvotia.Ics.ComponentTrack.Nodes;
 using Zalvotia.Ics.ComponentTrack.Records;
 using Zalvotia.Ics.ComponentTrack.Rfids;
+using Zalvotia.Ics.ComponentTrack.Settings;
 
 namespace Zalvotia.Ics.ComponentTrack;
 
-public class ComponentTrackRepositoryTests : IDisposable
+public class ComponentTrackTests : IDisposable
 {
     private readonly IAbpApplicationWithInternalServiceProvider _application =
         AbpApplicationFactory.Create<ComponentTrackTestModule>();
 
     private readonly ComponentTrackDbContext _db;
 
-    public ComponentTrackRepositoryTests()
+    public ComponentTrackTests()
     {
         _application.Initialize();
         _db = _application.ServiceProvider.GetRequiredService<ComponentTrackDbContext>();
@@ -33,6 +35,15 @@ public class ComponentTrackRepositoryTests : IDisposable
     public void Dispose() => _application.Dispose();
 
     private T Get<T>() => _application.ServiceProvider.GetRequiredService<T>();
+
+    [Fact]
+    public void Host_loads_the_module_and_its_settings_provider()
+    {
+        var order = _application.Modules.Select(module => module.Type).ToList();
+        Assert.InRange(order.IndexOf(typeof(ComponentTrackDomainSharedModule)), 0, order.IndexOf(typeof(ComponentTrackDomainModule)) - 1);
+        Assert.InRange(order.IndexOf(typeof(AbpDddDomainModule)), 0, order.IndexOf(typeof(ComponentTrackDomainModule)) - 1);
+        Assert.NotNull(Get<ComponentTrackSettingDefinitionProvider>());
+    }
 
     [Fact]
     public async Task Locate_gives_the_area_of_the_group_whose_outline_holds_the_point()
@@ -56,8 +67,8 @@ public class ComponentTrackRepositoryTests : IDisposable
     public async Task Reader_is_found_by_device_number_within_the_current_tenant()
     {
         var tenantId = Guid.NewGuid();
-        _db.AddRange(new ComponentTrackClient(Guid.NewGuid(), null, Guid.NewGuid(), "R1", "D1", 1, null),
-            new ComponentTrackClient(Guid.NewGuid(), tenantId, Guid.NewGuid(), "R2", "D2", 2, null));
+        _db.AddRange(new ComponentTrackClient(Guid.NewGuid(), null, Guid.Empty, "R1", "D1", 1, null),
+            new ComponentTrackClient(Guid.NewGuid(), tenantId, Guid.Empty, "R2", "D2", 2, null));
         _db.SaveChanges();
         var clients = Get<IComponentTrackClientRepository>();
 
@@ -90,10 +101,10 @@ public class ComponentTrackRepositoryTests : IDisposable
     public void Records_and_tag_bindings_are_stored_in_the_prefixed_tables()
     {
         var componentId = Guid.NewGuid();
-        var time = new DateTime(2026, 1, 2, 3, 4, 5);
-        _db.Add(new ComponentTrackRecord(Guid.NewGuid(), null, componentId, Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), "D1",
-            time, 1, 0.5, 2, 120.1, 30.2, "N1", ComponentTrackRecordDirection.Out, 0, 120, 30, "N1", Guid.Empty, Guid.Empty));
-        _db.Add(new ComponentTrackRfidCurrent("T1", Guid.NewGuid(), time));
+        var time = DateTime.UtcNow;
+        _db.AddRange(new ComponentTrackRecord(Guid.NewGuid(), null, componentId, Guid.Empty, Guid.Empty, Guid.Empty, "D1",
+            time, 1, 0, 0, 120.1, 30.2, "N1", ComponentTrackRecordDirection.Out, 0, 0, 0, "N1", Guid.Empty, Guid.Empty),
+            new ComponentTrackRfidCurrent("T1", Guid.NewGuid(), time));
         _db.SaveChanges();
         using (var scope = _application.ServiceProvider.CreateScope())
         {
